@@ -1,0 +1,9 @@
+using System;
+
+public class CatmullRomSpline
+{
+    [Serializable]
+    public class SubKnot
+    {
+    }
+}

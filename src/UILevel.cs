@@ -1,0 +1,6 @@
+public class UILevel : UIWindowOnce<UILevel>
+{
+    public UILevel() : base("Prefab/UI/UILevelWindow")
+    {
+    }
+}

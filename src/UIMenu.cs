@@ -1,0 +1,6 @@
+public class UIMenu : UIWindowOnce<UIMenu>
+{
+    public UIMenu() : base("Prefab/UI/UIMenuWindow")
+    {
+    }
+}

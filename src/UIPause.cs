@@ -1,0 +1,6 @@
+public class UIPause : UIWindowOnce<UIPause>
+{
+    public UIPause() : base("Prefab/UI/UIPauseWindow")
+    {
+    }
+}
