@@ -76,6 +76,7 @@ public class ADManger : MonoBehaviour
             GoogleMobileAd.Init();
             GoogleMobileAd.SetBannersUnitID(androidBanner,iosBanner,string.Empty);
             GoogleMobileAd.SetInterstisialsUnitID(androidInterstitial,iosInterstitial,string.Empty); 
+            banner1 = GoogleMobileAd.CreateAdBanner();
             GoogleMobileAd.AddTestDevice("YOUR_TEST_DEVICE_ID");
             // Failed loading shares the opened handler, so the ready flag is cleared either way.
             GoogleMobileAd.controller.addEventListener("on_interstitial_ad_loaded",new EventHandlerFunction(OnInterstisialsLoaded));

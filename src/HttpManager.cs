@@ -3,7 +3,7 @@ using System.Collections;
 
 public class HttpManager : MonoBehaviour
 {
-    private const string strDomain = "http://192.168.1.107";
+    public string strDomain = "http://192.168.1.107";
     private string strSelf;
     private static HttpManager m_HttpManager;
     private static bool m_BeLogin = true;                    //登录状态
@@ -15,6 +15,7 @@ public class HttpManager : MonoBehaviour
    
     public void SendInfo()
     {
+        StartCoroutine(SendHttp());
     }
 
     IEnumerator SendHttp()

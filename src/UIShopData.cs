@@ -207,7 +207,11 @@ public class UIShopData
             case ItemType.Reload:
                 PlayerPrefs.SetInt("ReloadLevel" + shipid.ToString(), level + 1);
                 break;
+            default:
+                return true;
         }
+        //数据库里的部件等级也升一级，商店的价格跟着变
+        DatabaseManager.Instance.ShipItemLevelUp(shipid, index);
 		//返回true为升级成功
         return true;
     }
@@ -236,7 +240,7 @@ public class UIShopData
         }
         get
         {
-            return 36363636;
+            return PlayerPrefs.GetInt("MyMoney");
         }
     }
 

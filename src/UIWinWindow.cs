@@ -18,6 +18,7 @@ public class UIWinWindow : MonoBehaviour
         Invoke("Closed", 8f);
         InitStar();
         ShowKill();
+        InitInterface();
     }
 
     private void ShowAppUrl()
