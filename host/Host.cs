@@ -1,6 +1,7 @@
 // The engine's part of the game: it loads the scenes, runs frames of 0.02 s, turns typed commands
 // into the taps the game's buttons receive, and prints what the game logs and what changed on
-// screen: active labels with text, sprites not full or not opaque, toggles that are on, sliders.
+// screen: active labels with text, sprites not full or not opaque, toggles that are on, sliders,
+// and what left the screen.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -158,8 +159,9 @@ public static class Host
         List<(string key, string line)> now = Shown().ToList();
         foreach ((string key, string line) in now.Where(l => !s_screen.Contains(l)))
             s_out.AppendLine(line);
-        foreach (string key in s_screen.Select(l => l.key).Except(now.Select(l => l.key)).Distinct())
-            s_out.AppendLine("- " + key);
+        string[] gone = s_screen.Select(l => l.key).Except(now.Select(l => l.key)).ToArray();
+        if (gone.Length > 0)
+            s_out.AppendLine("gone: " + string.Join(", ", gone));
         s_screen = now;
         string result = s_out.ToString();
         s_out.Clear();
