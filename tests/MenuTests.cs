@@ -105,8 +105,9 @@ public class MenuTests : GameTest
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Run("report");
         Assert.Same(request, await Task.WhenAny(request, Task.Delay(5000)));
-        Assert.Equal("/" + SystemInfo.deviceUniqueIdentifier, request.Result.Request.Url.AbsolutePath);
-        request.Result.Response.Close();
+        HttpListenerContext sent = await request;
+        Assert.Equal("/" + SystemInfo.deviceUniqueIdentifier, sent.Request.Url.AbsolutePath);
+        sent.Response.Close();
         await Task.Delay(500);
         request = listener.GetContextAsync();
         Run("wait 0.02", "report");

@@ -23,10 +23,6 @@ namespace UnityEngine
 
         public static implicit operator bool(Object o) => o != null;
 
-        public override bool Equals(object o) => ReferenceEquals(this, o);
-
-        public override int GetHashCode() => base.GetHashCode();
-
         public static void Destroy(Object obj) => Engine.doomed.Add(obj);
 
         public static void DontDestroyOnLoad(Object target) => ((target as Component)?.gameObject ?? (GameObject)target).keep = true;
