@@ -1,7 +1,7 @@
 // The engine's part of the game: it loads the scenes, runs frames of 0.02 s, turns typed commands
 // into the taps the game's buttons receive, and prints what the game logs and what changed on
-// screen: active labels with text, sprites not full or not opaque, toggles that are on, sliders,
-// and what left the screen.
+// screen: active labels with text, sprites not full or not opaque, toggles that are on, sliders;
+// a widget that drops out of that is printed as it is now, and one that left the screen as gone.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -156,11 +156,20 @@ public static class Host
     {
         for (int i = 0; i < frames; i++)
             while (Engine.Frame()) { }
-        List<(string key, string line)> now = Shown().ToList();
+        List<(string key, string line, bool shown)> widgets = Widgets().ToList();
+        List<(string key, string line)> now = widgets.Where(w => w.shown).Select(w => (w.key, w.line)).ToList();
         foreach ((string key, string line) in now.Where(l => !s_screen.Contains(l)))
             s_out.AppendLine(line);
-        string[] gone = s_screen.Select(l => l.key).Except(now.Select(l => l.key)).ToArray();
-        if (gone.Length > 0)
+        var gone = new List<string>();
+        foreach (string key in s_screen.Select(l => l.key).Except(now.Select(l => l.key)))
+        {
+            string line = widgets.FirstOrDefault(w => w.key == key).line;
+            if (line == null)
+                gone.Add(key);
+            else
+                s_out.AppendLine(line);
+        }
+        if (gone.Count > 0)
             s_out.AppendLine("gone: " + string.Join(", ", gone));
         s_screen = now;
         string result = s_out.ToString();
@@ -168,7 +177,8 @@ public static class Host
         return result;
     }
 
-    private static IEnumerable<(string key, string line)> Shown()
+    /// <summary>Each active widget's line, and whether the screen print shows it.</summary>
+    private static IEnumerable<(string key, string line, bool shown)> Widgets()
     {
         foreach (GameObject g in Engine.Active())
         {
@@ -177,14 +187,14 @@ public static class Host
             UISprite sprite = g.GetComponent<UISprite>();
             UIToggle toggle = g.GetComponent<UIToggle>();
             UISlider slider = g.GetComponent<UISlider>();
-            if (label != null && label.text != "")
-                yield return (key, key + ": " + label.text);
-            if (sprite != null && (sprite.fillAmount < 1 || sprite.alpha < 1))
-                yield return (key, key + " fill " + sprite.fillAmount.ToString("0.##") + " alpha " + sprite.alpha.ToString("0.##"));
-            if (toggle != null && toggle.value)
-                yield return (key, key + " on");
+            if (label != null)
+                yield return (key, key + ": " + label.text, label.text != "");
+            if (sprite != null)
+                yield return (key, key + " fill " + sprite.fillAmount.ToString("0.##") + " alpha " + sprite.alpha.ToString("0.##"), sprite.fillAmount < 1 || sprite.alpha < 1);
+            if (toggle != null)
+                yield return (key, key + (toggle.value ? " on" : " off"), toggle.value);
             if (slider != null)
-                yield return (key, key + " " + slider.value.ToString("0.##"));
+                yield return (key, key + " " + slider.value.ToString("0.##"), true);
         }
     }
 }
