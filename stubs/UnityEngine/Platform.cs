@@ -46,8 +46,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime = 0.02f;
-
-        public static float time => (float)Engine.now;
     }
 
     public static class Input
