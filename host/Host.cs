@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 
 public static class Host
@@ -38,7 +39,7 @@ public static class Host
         catch (Exception e) { refused = "error: " + e.Message; }
         if (refused != null)
             return refused + Environment.NewLine;
-        return Frames(frames) + (words[0] == "drag" ? "avatar turn: " + Turn() + Environment.NewLine : "");
+        return Frames(frames, words[0] == "wait") + (words[0] == "drag" ? "avatar turn: " + Turn() + Environment.NewLine : "");
     }
 
     private static string Do(string[] words, ref int frames)
@@ -90,6 +91,8 @@ public static class Host
             case "end" when words.Length == 1:
                 return Tap(hud, "battle", null, "EndGame");
             case "win" when words.Length == 1:
+                if (hud == null)
+                    return "not in the battle";
                 UIWin.Instance.Show();
                 return null;
             case "key" when words.Length == 2 && Enum.TryParse(words[1], out KeyCode key):
@@ -110,7 +113,8 @@ public static class Host
         return Usage;
     }
 
-    /// <summary>A tap reaches the target only through a button that is shown and whose collider is on.</summary>
+    /// <summary>A tap reaches the target only through a button that is shown, whose collider is on and that
+    /// no active child with its collider on covers.</summary>
     private static string Tap(MonoBehaviour target, string where, Func<GameObject> button, string method, bool sendButton = false)
     {
         if (target == null)
@@ -118,9 +122,14 @@ public static class Host
         GameObject pressed = button?.Invoke();
         if (button != null && (pressed == null || !pressed.activeInHierarchy || pressed.GetComponent<Collider>() is Collider c && !c.enabled))
             return "that button is not on screen";
+        if (pressed != null && Covered(pressed.transform))
+            return "that button is covered";
         target.gameObject.SendMessage(method, sendButton ? pressed : null);
         return null;
     }
+
+    private static bool Covered(Transform button) => button.Cast<Transform>().Any(t => t.gameObject.activeSelf
+        && (t.gameObject.GetComponent<Collider>() is Collider c && c.enabled || Covered(t)));
 
     private static string Send(string objectName, string method, object value)
     {
@@ -151,11 +160,17 @@ public static class Host
         return (int)Math.Round(2 * Math.Atan2(q.y, q.w) * 180 / Math.PI);
     }
 
-    /// <summary>Runs the frames, and one more after each scene load so the new scene has started.</summary>
-    private static string Frames(int frames)
+    /// <summary>Runs the frames, and one more after each scene load so the new scene has started; in real
+    /// time, each frame takes its 0.02 s.</summary>
+    private static string Frames(int frames, bool realTime = false)
     {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         for (int i = 0; i < frames; i++)
+        {
             while (Engine.Frame()) { }
+            if (realTime)
+                Thread.Sleep(Math.Max(0, (int)((i + 1) * Time.deltaTime * 1000 - clock.ElapsedMilliseconds)));
+        }
         List<(string key, string line, bool shown)> widgets = Widgets().ToList();
         List<(string key, string line)> now = widgets.Where(w => w.shown).Select(w => (w.key, w.line)).ToList();
         foreach ((string key, string line) in now.Where(l => !s_screen.Contains(l)))

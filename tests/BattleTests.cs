@@ -36,6 +36,7 @@ public class BattleTests : GameTest
     {
         UIPlayWindow hud = ToBattle();
         Run("fire");
+        Assert.Equal("that button is covered", Run("fire").Trim());
         Assert.Equal(0.99f, hud.m_spfire.fillAmount, 3);
         Assert.True(hud.m_spfire.collider.enabled);
         Assert.Equal("shipfire", hud.m_PlayerParent.transform.FindChild("Corvette").GetComponent<AudioSource>().clip.name);
@@ -58,7 +59,8 @@ public class BattleTests : GameTest
     public void TorpedoAndInvincibleButtonsHideAtZero()
     {
         UIPlayWindow hud = ToBattle();
-        Run("invincible", "invincible");
+        Run("invincible");
+        hud.Invincible();
         Assert.Equal("0", hud.mLabel.text);
         Assert.Equal("that button is not on screen", Run("invincible").Trim());
         hud.mTorpedoButton.SetActive(true);

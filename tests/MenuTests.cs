@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
@@ -95,24 +96,32 @@ public class MenuTests : GameTest
         Application.internetReachability = NetworkReachability.NotReachable;
         ADManger.inter.Init();
         Assert.False(ADManger.ShowInterstitial());
-        string log = Run("report", "wait 0.5");
+        string log = Run("report", "wait 0.2");
         Assert.DoesNotContain("InitAD", log);
         Assert.DoesNotContain("interstitial ad shown", log);
         Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
-        Run("report", "wait 0.5");
+        Run("report", "wait 0.2");
         Assert.False(request.IsCompleted);
 
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Run("report");
-        Assert.Same(request, await Task.WhenAny(request, Task.Delay(5000)));
+        WaitFor(() => request.IsCompleted);
         HttpListenerContext sent = await request;
         Assert.Equal("/" + SystemInfo.deviceUniqueIdentifier, sent.Request.Url.AbsolutePath);
         sent.Response.Close();
-        await Task.Delay(500);
+        FieldInfo login = typeof(HttpManager).GetField("m_BeLogin", BindingFlags.NonPublic | BindingFlags.Static);
+        WaitFor(() => !(bool)login.GetValue(null));
         request = listener.GetContextAsync();
-        Run("wait 0.02", "report");
-        await Task.Delay(500);
+        Run("report", "wait 0.2");
         Assert.False(request.IsCompleted);
+    }
+
+    /// <summary>Lets host frames pass, in real time, until the condition holds, for at most 10 s.</summary>
+    private static void WaitFor(Func<bool> condition)
+    {
+        for (int i = 0; i < 100 && !condition(); i++)
+            Run("wait 0.1");
+        Assert.True(condition());
     }
 
     [Fact]

@@ -6,6 +6,7 @@ public class WinTests : GameTest
     [Fact]
     public void WinningPaysForNewStarsAndReturnsToTheMenu()
     {
+        Assert.Equal("not in the battle", Run("win").Trim());
         ToBattle();
         string shown = Run("win");
         Assert.Contains("m_rewardmoney: 500", shown);
@@ -34,7 +35,7 @@ public class WinTests : GameTest
             string shown = Run("win");
             Assert.Contains("m_rewardmoney: " + paid, shown);
             Assert.Equal(before == 0, shown.Contains("log: OpenURL market://details?id=com.example.navalbattle"));
-            UIWin.Instance.Hide();
+            Object.Destroy(UIWin.Instance.ui.gameObject);
             Run("wait 0.02");
         }
     }
