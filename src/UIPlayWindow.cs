@@ -131,7 +131,7 @@ public class UIPlayWindow : MonoBehaviour {
 		
 	    if (m_logic.GetToredoAttackNum() >0)
 	    {
-	        mTorpedoButton.SetActive(false);
+	        mTorpedoButton.SetActive(true);
 	    }
 	    else
 	    {
@@ -188,7 +188,7 @@ public class UIPlayWindow : MonoBehaviour {
 
         if (m_logic.GetToredoAttackNum() > 0)
         {
-            mTorpedoButton.SetActive(false);
+            mTorpedoButton.SetActive(true);
         }
         else
         {

@@ -10,7 +10,7 @@ public class BattleTests : GameTest
         Assert.Equal(new Vector3(0, 10, 0), hud.m_PlayerParent.transform.FindChild("Corvette").localPosition);
         Assert.Equal("2", hud.mLabel.text);
         Assert.Equal("2", hud.mTorpedoLabel.text);
-        Assert.False(hud.mTorpedoButton.activeSelf);
+        Assert.True(hud.mTorpedoButton.activeSelf);
         Assert.True(hud.FollowFireButton.activeSelf);
         Assert.Equal("Target : 0/10", hud.m_enemy.text);
         Assert.Contains(hud.m_camerabox.material, hud.m_SkyBox);
@@ -25,8 +25,12 @@ public class BattleTests : GameTest
     [Fact]
     public void GuideSpawnsTheTrainingShip()
     {
-        UIPlayWindow hud = ToBattle("guide");
+        Run("shop", "battleship", "wait 1.2");
+        UIShopData.GetShipById(99).Fish = 1;
+        Run("guide");
+        UIPlayWindow hud = UIPlay.Instance.ui;
         Assert.NotNull(hud.m_PlayerParent.transform.FindChild("Trainer"));
+        Assert.True(hud.mTorpedoButton.activeSelf);
         Assert.False(hud.mInvincibleButtom.activeSelf);
         Assert.Equal("Target : 0/10", hud.m_enemy.text);
     }
@@ -46,10 +50,10 @@ public class BattleTests : GameTest
         Run("invincible");
         Assert.Equal(0.999f, hud.m_spfireInvincible.fillAmount, 3);
         Assert.Equal("1", hud.mLabel.text);
-        hud.Torpedo();
+        Run("torpedo");
         Assert.Equal("1", hud.mTorpedoLabel.text);
         Run("wait 0.1");
-        Assert.Equal(0.975f, hud.m_spfireTorpedo.fillAmount, 3);
+        Assert.Equal(0.97f, hud.m_spfireTorpedo.fillAmount, 3);
         Run("wait 2");
         Assert.False(hud.m_spfire.collider.enabled);
         Assert.True(hud.m_spfirefollow.collider.enabled);
@@ -63,8 +67,7 @@ public class BattleTests : GameTest
         hud.Invincible();
         Assert.Equal("0", hud.mLabel.text);
         Assert.Equal("that button is not on screen", Run("invincible").Trim());
-        hud.mTorpedoButton.SetActive(true);
-        hud.Torpedo();
+        Run("torpedo");
         Assert.True(hud.mTorpedoButton.activeSelf);
         hud.Torpedo();
         hud.Torpedo();

@@ -27,9 +27,9 @@ public abstract class GameTest
     protected static T Find<T>(string path) => GameObject.Find(path).GetComponent<T>();
 
     /// <summary>Chooses the saved battle ship in the shop and plays level 1.</summary>
-    protected static UIPlayWindow ToBattle(string play = "play 1")
+    protected static UIPlayWindow ToBattle()
     {
-        Run("shop", "battleship", "wait 1.2", play);
+        Run("shop", "battleship", "wait 1.2", "play 1");
         return UIPlay.Instance.ui;
     }
 }
