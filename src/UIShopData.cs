@@ -174,8 +174,8 @@ public class UIShopData
     }
 
     /// <summary>
-    /// Money is taken before the level is saved. An index outside ItemType costs 0, writes no level
-    /// and still returns true.
+    /// Money is taken before the level is saved. A part with no row for its next level (past MAX, or
+    /// an index outside ItemType) has no price and returns false.
     /// </summary>
     public static bool ShipItemLevelUp(int shipid, int index)
     {
@@ -186,7 +186,7 @@ public class UIShopData
 		//获取战舰下一级的部件升级钱
         int price = UIShopData.GetShipItemPrice(ship.ShipId, level + 1, index);
 		//返回钱跟升级钱的比较，如果钱少于升级钱，不让升级，返回false
-        if (price > UIShopData.Money)
+        if (price == 0 || price > UIShopData.Money)
         {
             return false;
         }

@@ -123,7 +123,10 @@ public class ShopTests : GameTest
         Assert.Equal(0, UIShopData.GetMaxLevelFinish());
         UIShopData.Money = 42;
         Assert.Equal(42, UIShopData.Money);
-        Assert.True(UIShopData.ShipItemLevelUp(0, 9));
+        Assert.False(UIShopData.ShipItemLevelUp(0, 9));
+        PlayerPrefs.SetInt("ArmorLevel0", 2);
+        Assert.False(UIShopData.ShipItemLevelUp(0, ItemType.Armor));
+        Assert.Equal(2, UIShopData.GetShipItemLevel(0, ItemType.Armor));
         Assert.Equal(42, UIShopData.Money);
     }
 }
