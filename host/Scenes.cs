@@ -39,7 +39,7 @@ public static class Scenes
         var background = new GameObject("Background");
         background.AddComponent<MeshRenderer>().material = new Material();
         background.AddComponent<BackGroundNpc>().m_list = new[] { new Texture2D { name = "sea1" }, new Texture2D { name = "sea2" }, new Texture2D { name = "sea3" } };
-        new GameObject("HttpManager").AddComponent<HttpManager>().strDomain = "http://127.0.0.1/";
+        new GameObject("HttpManager").AddComponent<HttpManager>().strDomain = "http://127.0.0.1";
     }
 
     private static void BuildBattle()

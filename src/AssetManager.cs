@@ -133,8 +133,7 @@ public class AssetManager : MonoBehaviour
 			GameObject obj = Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
 			obj.transform.parent = parent.transform;
 			obj.transform.localPosition = new Vector3(0,0,0);
-			// An all-zero quaternion is used as the rotation here.
-			obj.transform.rotation = new Quaternion(0,0,0,0);
+			obj.transform.rotation = Quaternion.identity;
 			obj.transform.localScale = new Vector3(1,1,1);
 			return obj;
 		}
@@ -144,7 +143,7 @@ public class AssetManager : MonoBehaviour
 			GameObject obj = Instantiate(o) as GameObject;
 			obj.transform.parent = parent.transform;
 			obj.transform.localPosition = new Vector3(0,0,0);
-			obj.transform.rotation = new Quaternion(0,0,0,0);
+			obj.transform.rotation = Quaternion.identity;
 			obj.transform.localScale = new Vector3(1,1,1);
 			return obj;
 		}

@@ -98,7 +98,10 @@ public class AudioManager
 	//停止播放音乐
 	public void StopMusic()
 	{
-		m_audioMusic.Stop();
+		if(m_audioMusic)
+		{
+			m_audioMusic.Stop();
+		}
 	}
 	
 	//调节音量

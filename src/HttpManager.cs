@@ -20,8 +20,7 @@ public class HttpManager : MonoBehaviour
 
     IEnumerator SendHttp()
     {
-        // Device id is appended directly after the host with no separator.
-        string strURL = strDomain + strSelf;
+        string strURL = strDomain + "/" + strSelf;
 
         //检测是否能上网
         if (CheckNet())

@@ -20,6 +20,7 @@ public class MenuTests : GameTest
         GameObject ship = AssetManager.Instantiate("Prefab/Ship/Frigate", parent);
         Assert.Same(parent.transform, ship.transform.parent);
         Assert.Equal(new Vector3(5, 0, 0), ship.transform.position);
+        Assert.Equal(Quaternion.identity, ship.transform.rotation);
         Assert.NotNull(ship.transform.FindChild("CameraPosition"));
         Assert.Equal(new Vector3(1, 2, 3), AssetManager.Instantiate("Prefab/Ship/Frigate", new Vector3(1, 2, 3)).transform.position);
         AssetManager.LoadUiAsset();
@@ -61,6 +62,8 @@ public class MenuTests : GameTest
         AudioManager.Instance.RemoveSource(speaker);
         Run("wait 0.02");
         Assert.Null(speaker.GetComponent<AudioSource>());
+        typeof(AudioManager).GetField("m_audioMusic", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        AudioManager.Instance.StopMusic();
     }
 
     [Fact]
@@ -91,7 +94,7 @@ public class MenuTests : GameTest
         listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         listener.Start();
         var request = listener.GetContextAsync();
-        Find<HttpManager>("HttpManager").strDomain = "http://127.0.0.1:" + port + "/";
+        Find<HttpManager>("HttpManager").strDomain = "http://127.0.0.1:" + port;
 
         Application.internetReachability = NetworkReachability.NotReachable;
         ADManger.inter.Init();
