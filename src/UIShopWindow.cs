@@ -218,9 +218,9 @@ public class UIShopWindow : MonoBehaviour
         UISprite lockBG = _item.transform.FindChild("lock").GetComponent<UISprite>();
         UILabel moneypic = _item.transform.FindChild("money").GetComponent<UILabel>();
         UILabel money = _item.transform.FindChild("unlock").GetComponent<UILabel>();
-        // Unlock text splits ship.Level into stage and mission. With Level 25 the stage is 25/21+1
-        // = 2 and the mission is 25%20 = 5. A remainder of 0 is shown as mission 20.
-        string la = (ship.Level / 21 + 1).ToString();
+        // Unlock text splits ship.Level into stage and mission. With Level 25 the stage is
+        // (25-1)/20+1 = 2 and the mission is 25%20 = 5. A remainder of 0 is shown as mission 20.
+        string la = ((ship.Level - 1) / 20 + 1).ToString();
         int ls = ship.Level % 20;
         if (ls == 0)
         {
@@ -529,8 +529,7 @@ public class UIShopWindow : MonoBehaviour
         }
         else
         {
-            // A new empty GameObject is created every time this runs and is never destroyed.
-            AudioManager.Instance.PlayEffects(new GameObject(), "bt");
+            AudioManager.Instance.PlayEffects(gameObject, "bt");
         }
 
         StopMove();
