@@ -207,8 +207,6 @@ public class UIShopData
             case ItemType.Reload:
                 PlayerPrefs.SetInt("ReloadLevel" + shipid.ToString(), level + 1);
                 break;
-            default:
-                return true;
         }
         //数据库里的部件等级也升一级，商店的价格跟着变
         DatabaseManager.Instance.ShipItemLevelUp(shipid, index);
