@@ -26,8 +26,7 @@ public class AssetManager : MonoBehaviour
 		}
 		else
 		{
-			UnityEngine.Object obj = ResourceLoad(ResourcePath);
-			return obj;
+			return ResourceLoad(ResourcePath);
 		}
 	}
 	
@@ -37,14 +36,12 @@ public class AssetManager : MonoBehaviour
 		if(m_DicAssetList.ContainsKey(ResourcePath))
 		{
 			// Instantiate here resolves to Object.Instantiate; a non-GameObject asset yields null.
-			GameObject obj = Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
-			return obj;
+			return Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
 		}
 		else
 		{
 			GameObject o = ResourceLoad(ResourcePath) as GameObject;
-			GameObject obj = Instantiate(o) as GameObject;
-			return obj;
+			return Instantiate(o);
 		}
 	}
 	
@@ -54,15 +51,14 @@ public class AssetManager : MonoBehaviour
 		GameObject Cobj =  Object.Instantiate(obj) as GameObject;
 		Cobj.transform.parent = trans;
 		// Reset scale after parenting so the parent's scale doesn't shrink or stretch the clone.
-		Cobj.transform.localScale = new Vector3(1,1,1);
+		Cobj.transform.localScale = Vector3.one;
 		return Cobj;
 	}
 	
 	//通过GameObject克隆，并返回该克隆GameObject
 	public static GameObject Instantiate(GameObject obj)
 	{
-		GameObject Cobj =  Object.Instantiate(obj) as GameObject;
-		return Cobj;
+		return Object.Instantiate(obj) as GameObject;
 	}
 	
 	//通过路径加载，制定父物体的GameObject
@@ -79,7 +75,7 @@ public class AssetManager : MonoBehaviour
 		else
 		{
 			GameObject o = ResourceLoad(ResourcePath)as GameObject;
-			GameObject obj = Instantiate(o) as GameObject;
+			GameObject obj = Instantiate(o);
 			obj.transform.position = trans.position;
 			obj.transform.rotation = trans.rotation;
 			return obj;
@@ -98,7 +94,7 @@ public class AssetManager : MonoBehaviour
 		else
 		{
 			GameObject o = ResourceLoad(ResourcePath) as GameObject;
-			GameObject obj = Instantiate(o) as GameObject;
+			GameObject obj = Instantiate(o);
 			obj.transform.position = trans;
 			return obj;
 		}
@@ -118,7 +114,7 @@ public class AssetManager : MonoBehaviour
 		else
 		{
 			GameObject o = ResourceLoad(ResourcePath)as GameObject;
-			GameObject obj = Instantiate(o) as GameObject;
+			GameObject obj = Instantiate(o);
 			obj.transform.parent = parent.transform;
 			obj.transform.position = trans;
 			return obj;
@@ -132,19 +128,19 @@ public class AssetManager : MonoBehaviour
 		{
 			GameObject obj = Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
 			obj.transform.parent = parent.transform;
-			obj.transform.localPosition = new Vector3(0,0,0);
+			obj.transform.localPosition = Vector3.zero;
 			obj.transform.rotation = Quaternion.identity;
-			obj.transform.localScale = new Vector3(1,1,1);
+			obj.transform.localScale = Vector3.one;
 			return obj;
 		}
 		else
 		{
 			GameObject o = ResourceLoad(ResourcePath)as GameObject;
-			GameObject obj = Instantiate(o) as GameObject;
+			GameObject obj = Instantiate(o);
 			obj.transform.parent = parent.transform;
-			obj.transform.localPosition = new Vector3(0,0,0);
+			obj.transform.localPosition = Vector3.zero;
 			obj.transform.rotation = Quaternion.identity;
-			obj.transform.localScale = new Vector3(1,1,1);
+			obj.transform.localScale = Vector3.one;
 			return obj;
 		}
 	}
