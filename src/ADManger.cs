@@ -33,9 +33,7 @@ public class ADManger : MonoBehaviour
         {
             get
             {
-                string bannerId = string.Empty;
-                bannerId = androidBanner;
-                return bannerId;
+                return androidBanner;
             }
         }
         

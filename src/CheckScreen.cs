@@ -11,7 +11,7 @@ public class CheckScreen : MonoBehaviour
 	void CheckPadScreen()
 	{
 		// Aspect below 1.5 (e.g. 4:3 = 1.33) counts as a pad and the object is scaled to 85%.
-		if((float)Screen.width / (float)Screen.height < 1.5f)
+		if((float)Screen.width / Screen.height < 1.5f)
 		{
 			transform.localScale = new Vector3(0.85f,0.85f,0.85f);
 		}

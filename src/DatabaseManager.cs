@@ -214,7 +214,7 @@ public class DatabaseManager
 
     public void UpdateSql(string sql)
     {
-       int a =  sqlManager.Execute(sql);
+        sqlManager.Execute(sql);
     }
 
     /// <summary>

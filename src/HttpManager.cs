@@ -30,7 +30,6 @@ public class HttpManager : MonoBehaviour
             // Cleared after the first request, so CheckNet fails from then on and only one request
             // is sent.
             m_BeLogin = false;
-            string strResponse = www.text;
         }
     }
 

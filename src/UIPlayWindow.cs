@@ -319,7 +319,7 @@ public class UIPlayWindow : MonoBehaviour {
 	{
 	    if (m_spfire.fillAmount > 0)
 	    {
-	        m_spfire.fillAmount -= mReload;;
+	        m_spfire.fillAmount -= mReload;
 	    }
 		else
 		{
@@ -335,7 +335,7 @@ public class UIPlayWindow : MonoBehaviour {
 	    if (m_spfirefollow.fillAmount > 0)
 	    {
 	        // Half rate, like the torpedo: a 1 s reload lasts 2 s here.
-	        m_spfirefollow.fillAmount -= (mReload/2);;
+	        m_spfirefollow.fillAmount -= (mReload/2);
 	    }
 		else
 		{

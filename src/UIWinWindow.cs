@@ -39,8 +39,7 @@ public class UIWinWindow : MonoBehaviour
 
     void ShowMoney(int star)
     {
-        float rewardMoney = 0f;
-        rewardMoney = UILevelData.GetLevelMoney(EnemyData.Level);
+        float rewardMoney = UILevelData.GetLevelMoney(EnemyData.Level);
         DB_Level dbLevel = UILevelData.GetLevelById(EnemyData.Level);
         int levelstar = UILevelData.GetLevelStar(dbLevel.Id);
         // The store page opens only the first time level 10 is cleared with at least one star.
