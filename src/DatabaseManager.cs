@@ -38,7 +38,7 @@ public class DatabaseManager
         sqlManager = new SimpleSQLManager();
         //第三方存储数据
         string sourceAndPath = "/sdcard/Android/data/com.AURORA.UltimateSeaBattle3D/files/run.bytes";
-        string file = "/sdcard/Android/data/com.AURORA.UltimateSeaBattle3D/files";
+        string folder = "/sdcard/Android/data/com.AURORA.UltimateSeaBattle3D/files";
 	
         //运行存储
         if (!File.Exists(sourceAndPath))
@@ -49,7 +49,7 @@ public class DatabaseManager
             TextAsset dataAsset = GameObject.Find("Main Camera").GetComponent<MainLogic>().m_data;
             // The file is written only if the folder already exists; otherwise the local fallback
             // is used.
-            if (Directory.Exists(file))
+            if (Directory.Exists(folder))
             {
                 File.WriteAllBytes(sourceAndPath, dataAsset.bytes);
             }
