@@ -479,10 +479,7 @@ public class UIShopWindow : MonoBehaviour
             int id = 0;
             // If the name is not a number, id stays 0, so the first such child is registered under
             // key 0.
-            if (int.TryParse(item.gameObject.name, out id))
-            {
-
-            }
+            int.TryParse(item.gameObject.name, out id);
             if (!m_Dicship.ContainsKey(id))
             {
                 m_Dicship.Add(id, item.gameObject);
@@ -498,11 +495,7 @@ public class UIShopWindow : MonoBehaviour
     public void ChangeItem(GameObject obj)
     {
         // Button sound plays only when the campaign menu UI is absent.
-        if (UIMenu.Instance.ui != null)
-        {
-
-        }
-        else
+        if (UIMenu.Instance.ui == null)
         {
             AudioManager.Instance.PlayEffects(obj, "bt");
         }
@@ -523,11 +516,7 @@ public class UIShopWindow : MonoBehaviour
     /// <param name="id"></param>
     public void ChangeItem(int id)
     {
-        if (UIMenu.Instance.ui != null)
-        {
-
-        }
-        else
+        if (UIMenu.Instance.ui == null)
         {
             AudioManager.Instance.PlayEffects(gameObject, "bt");
         }
