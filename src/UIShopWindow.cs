@@ -41,7 +41,7 @@ public class UIShopWindow : MonoBehaviour
     public GameObject m_bg3;
     public GameObject m_bg4;
 
-    private int m_shipnamet;
+    private int m_shipidselected;
     private int m_shipidnow;
     public Dictionary<int, GameObject> m_Dicship = new Dictionary<int, GameObject>();
     private GameObject m_shipitem;
@@ -131,9 +131,9 @@ public class UIShopWindow : MonoBehaviour
     {
         // Ships with id above 11 are skipped both for buttons and for 3D models, so every id the
         // buttons can select has a model in m_Dicship.
-        Dictionary<int, DB_Ship> m_ShipList = UIShopData.GetAllShip();
+        Dictionary<int, DB_Ship> shipList = UIShopData.GetAllShip();
         //生成原形按钮
-        foreach (var item in m_ShipList.Values)
+        foreach (var item in shipList.Values)
         {
             if (item.ShipId > 11)
             {
@@ -149,7 +149,7 @@ public class UIShopWindow : MonoBehaviour
         {
             ClearShipList();
             //生成炮船
-            foreach (var item in m_ShipList.Values)
+            foreach (var item in shipList.Values)
             {
                 if (item.ShipId > 11)
                 {
@@ -214,32 +214,32 @@ public class UIShopWindow : MonoBehaviour
         _item.GetComponentInChildren<UILabel>().text = ship.ShipName;
         Texture texture = AssetManager.InstantiateObject("Textures/" + ship.ShipName) as Texture;
 
-        UITexture UIT = _item.GetComponent<UITexture>();
+        UITexture uiTexture = _item.GetComponent<UITexture>();
         UISprite lockBG = _item.transform.FindChild("lock").GetComponent<UISprite>();
-        UILabel moneypic = _item.transform.FindChild("money").GetComponent<UILabel>();
-        UILabel money = _item.transform.FindChild("unlock").GetComponent<UILabel>();
+        UILabel priceLabel = _item.transform.FindChild("money").GetComponent<UILabel>();
+        UILabel unlockLabel = _item.transform.FindChild("unlock").GetComponent<UILabel>();
         // Unlock text splits ship.Level into stage and mission. With Level 25 the stage is
         // (25-1)/20+1 = 2 and the mission is 25%20 = 5. A remainder of 0 is shown as mission 20.
-        string la = ((ship.Level - 1) / 20 + 1).ToString();
-        int ls = ship.Level % 20;
-        if (ls == 0)
+        string stage = ((ship.Level - 1) / 20 + 1).ToString();
+        int mission = ship.Level % 20;
+        if (mission == 0)
         {
-            ls = 20;
+            mission = 20;
         }
 
-        moneypic.text = ship.Price.ToString();
-        UIT.mainTexture = texture;
+        priceLabel.text = ship.Price.ToString();
+        uiTexture.mainTexture = texture;
         int levelId = UILevelData.GetMaxFinish();
         // The lock is judged only by the highest finished level; purchase state is checked
         // separately in CheckBuy and InitInfo.
         if (levelId < ship.Level)
         {
-            money.text = "Stage:" + la + "-Mission:" + ls.ToString();
+            unlockLabel.text = "Stage:" + stage + "-Mission:" + mission.ToString();
             lockBG.alpha = 1;
         }
         else
         {
-            money.text = string.Empty;
+            unlockLabel.text = string.Empty;
             lockBG.alpha = 0;
         }
         if (ship.ShipId == GetBattleShipId())
@@ -461,9 +461,9 @@ public class UIShopWindow : MonoBehaviour
     /// </summary>
     void ChangeInfo()
     {
-        // m_shipnamet must already hold a valid ship id; m_shipidnow is taken from the returned
-        // ship and is then used by buy, upgrade and battle.
-        DB_Ship ship = UIShopData.GetShipById(m_shipnamet);
+        // m_shipidselected must already hold a valid ship id; m_shipidnow is taken from the
+        // returned ship and is then used by buy, upgrade and battle.
+        DB_Ship ship = UIShopData.GetShipById(m_shipidselected);
         m_shipidnow = ship.ShipId;
         CheckBuy(ship);
         InitInfo(ship);
@@ -503,8 +503,8 @@ public class UIShopWindow : MonoBehaviour
         // Any camera glide already running is cancelled before a new target is set, so two
         // MoveToTarget loops never run at the same time.
         StopMove();
-        m_shipnamet = int.Parse(obj.name);
-        m_target = m_Dicship[m_shipnamet].transform.FindChild("CameraPosition").gameObject;
+        m_shipidselected = int.Parse(obj.name);
+        m_target = m_Dicship[m_shipidselected].transform.FindChild("CameraPosition").gameObject;
         // The camera glides toward the ship's CameraPosition every 0.02 s until MoveToTarget stops
         // it.
         InvokeRepeating("MoveToTarget", 0.01f, 0.02f);
@@ -522,8 +522,8 @@ public class UIShopWindow : MonoBehaviour
         }
 
         StopMove();
-        m_shipnamet = id;
-        m_target = m_Dicship[m_shipnamet].transform.FindChild("CameraPosition").gameObject;
+        m_shipidselected = id;
+        m_target = m_Dicship[m_shipidselected].transform.FindChild("CameraPosition").gameObject;
         InvokeRepeating("MoveToTarget", 0.01f, 0.02f);
         ChangeInfo();
     }
