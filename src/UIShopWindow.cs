@@ -189,7 +189,7 @@ public class UIShopWindow : MonoBehaviour
         _ship.transform.Translate(Vector3.forward * (index - 1) * 160);
         // Camera1 is moved out of the ship to sit directly under ShipList, so it stays in the
         // scene even though it no longer belongs to the ship.
-        _ship.transform.FindChild("Camera1").transform.parent = m_shipparent.transform;
+        _ship.transform.FindChild("Camera1").parent = m_shipparent.transform;
 
         // A repeated id keeps the first model registered; the later instance is still placed in
         // the scene.
@@ -452,7 +452,7 @@ public class UIShopWindow : MonoBehaviour
         GameObject _plus = AssetManager.Instantiate(m_a1);
         _plus.SetActive(true);
         _plus.transform.parent = go.transform.parent;
-        _plus.transform.localScale = new Vector3(1f, 1f, 1f);
+        _plus.transform.localScale = Vector3.one;
         _plus.transform.localPosition = new Vector3(-408.2133f, 700f, 0f);
     }
 
