@@ -51,7 +51,7 @@ public class AudioManager
     }
 
     //通过名字返回背景音乐AudioClip
-    public static AudioClip LoadMusicByPath(string name)
+    public static AudioClip LoadMusicByName(string name)
     {
         if (m_ClipList.ContainsKey(name))
         {
@@ -89,7 +89,7 @@ public class AudioManager
 			m_audioMusic = m_camera.AddComponent<AudioSource>();
 		}
 		// Unknown names give a null clip, so nothing is heard.
-		m_audioMusic.clip = LoadMusicByPath(name);
+		m_audioMusic.clip = LoadMusicByName(name);
 		m_audioMusic.loop = true;
 		m_audioMusic.volume = m_musicvolume;
 		m_audioMusic.Play();
@@ -142,7 +142,7 @@ public class AudioManager
 		audio.minDistance = 500;
 		audio.maxDistance = 1000;
 		audio.volume =  m_soundvolume;
-		audio.clip = LoadMusicByPath(name);
+		audio.clip = LoadMusicByName(name);
 		audio.loop  = false;
 		audio.Play();
 	}
@@ -169,7 +169,7 @@ public class AudioManager
 		audio.volume =  volume;
 		else
 			audio.volume =  0;
-		audio.clip = LoadMusicByPath(name);
+		audio.clip = LoadMusicByName(name);
 		audio.loop  = false;
 		audio.Play();
 	}
@@ -195,7 +195,7 @@ public class AudioManager
 		audio.volume =  volume;
 		else
 			audio.volume = 0;
-		audio.clip = LoadMusicByPath(name);
+		audio.clip = LoadMusicByName(name);
 		audio.loop  = true;
 		audio.Play();
 	}
