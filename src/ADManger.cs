@@ -15,13 +15,13 @@ public class ADManger : MonoBehaviour
         public static int ADHight
 		{
 			get{
-				if(inter.banner1 == null)
+				if(Instance.banner1 == null)
 					return 0;
-				if(!inter.banner1.IsOnScreen)
+				if(!Instance.banner1.IsOnScreen)
 					return 0;
 				// Converts banner pixels to a 720-pixel-high UI scale; e.g. a 100px banner on a
 				// 1440 screen gives 50.
-				int hight = inter.banner1.height * 720 / Screen.height;
+				int hight = Instance.banner1.height * 720 / Screen.height;
 				// On iPhone screens other than 768 high the height is doubled.
 				if(Application.platform == RuntimePlatform.IPhonePlayer && Screen.height != 768)
 					hight *= 2;
@@ -41,21 +41,21 @@ public class ADManger : MonoBehaviour
         /// Lazily creates a persistent GameObject holding the only instance, so it survives scene
         /// loads.
         /// </summary>
-        public static ADManger inter
+        public static ADManger Instance
         {
             get
             {
-                if(_inter == null)
+                if(_instance == null)
                 {
                     GameObject admanger = new GameObject();
                     admanger.AddComponent<ADManger>();
                     DontDestroyOnLoad(admanger);
-                    _inter = admanger.GetComponent<ADManger>();
+                    _instance = admanger.GetComponent<ADManger>();
                 }
-                return _inter;
+                return _instance;
             }
         }
-        private static ADManger _inter;
+        private static ADManger _instance;
         
         public void Init()
         { 
@@ -107,14 +107,14 @@ public class ADManger : MonoBehaviour
         
         public static void Hide()
         {
-			if(inter.banner1 != null)
-	            inter.banner1.Hide();
+			if(Instance.banner1 != null)
+	            Instance.banner1.Hide();
         }
         
         public static void Show()
         { 
-			if(inter.banner1 != null)
-	            inter.banner1.Show();
+			if(Instance.banner1 != null)
+	            Instance.banner1.Show();
         }
     
       

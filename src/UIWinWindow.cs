@@ -146,8 +146,8 @@ public class UIWinWindow : MonoBehaviour
 
     void InitInterface()
     {
-        ADManger.inter.Init();
-        UMengManger.inter.Init();
+        ADManger.Instance.Init();
+        UMengManger.Instance.Init();
     }
 
     private int GetStar()

@@ -5,21 +5,21 @@ using UnityEngine;
 /// </summary>
 public class UMengManger : MonoBehaviour
 {
-    public static UMengManger inter
+    public static UMengManger Instance
     {
         get
         {
-            if (_inter == null)
+            if (_instance == null)
             {
                 GameObject umeng = new GameObject();
                 umeng.AddComponent<UMengManger>();
                 DontDestroyOnLoad(umeng);
-                _inter = umeng.GetComponent<UMengManger>();
+                _instance = umeng.GetComponent<UMengManger>();
             }
-            return _inter;
+            return _instance;
         }
     }
-    private static UMengManger _inter;
+    private static UMengManger _instance;
 
     public void Init()
     {

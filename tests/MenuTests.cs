@@ -69,7 +69,7 @@ public class MenuTests : GameTest
     [Fact]
     public void AdsInitialiseShowInterstitialsAndSizeTheBanner()
     {
-        ADManger.inter.Init();
+        ADManger.Instance.Init();
         Assert.True(ADManger.ShowInterstitial());
         string log = Run("wait 0");
         Assert.Contains("log: InitAD", log);
@@ -97,7 +97,7 @@ public class MenuTests : GameTest
         Find<HttpManager>("HttpManager").strDomain = "http://127.0.0.1:" + port;
 
         Application.internetReachability = NetworkReachability.NotReachable;
-        ADManger.inter.Init();
+        ADManger.Instance.Init();
         Assert.False(ADManger.ShowInterstitial());
         string log = Run("report", "wait 0.2");
         Assert.DoesNotContain("InitAD", log);
