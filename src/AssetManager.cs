@@ -83,32 +83,32 @@ public class AssetManager : MonoBehaviour
 	}
 	
 	//克隆GameObject，并制定位置
-	public static GameObject Instantiate(string ResourcePath,Vector3 trans)
+	public static GameObject Instantiate(string ResourcePath,Vector3 position)
 	{
 		if(m_DicAssetList.ContainsKey(ResourcePath))
 		{
 			GameObject obj = Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
-			obj.transform.position = trans;
+			obj.transform.position = position;
 			return obj;
 		}
 		else
 		{
 			GameObject o = ResourceLoad(ResourcePath) as GameObject;
 			GameObject obj = Instantiate(o);
-			obj.transform.position = trans;
+			obj.transform.position = position;
 			return obj;
 		}
 	}
 	
 	//克隆物体时，制定该物体的位置和父物体
-	public static GameObject Instantiate(string ResourcePath,Vector3 trans,GameObject parent)
+	public static GameObject Instantiate(string ResourcePath,Vector3 position,GameObject parent)
 	{
 		if(m_DicAssetList.ContainsKey(ResourcePath))
 		{
 			GameObject obj = Instantiate(m_DicAssetList[ResourcePath]) as GameObject;
-			// Parent is set before position, so trans stays a world position.
+			// Parent is set before position, so position stays a world position.
 			obj.transform.parent = parent.transform;
-			obj.transform.position = trans;
+			obj.transform.position = position;
 			return obj;
 		}
 		else
@@ -116,7 +116,7 @@ public class AssetManager : MonoBehaviour
 			GameObject o = ResourceLoad(ResourcePath)as GameObject;
 			GameObject obj = Instantiate(o);
 			obj.transform.parent = parent.transform;
-			obj.transform.position = trans;
+			obj.transform.position = position;
 			return obj;
 		}
 	}
